@@ -1304,7 +1304,7 @@ namespace ProactionDB
                         // ArgumentOutOfRangeException.
                         String original = token.Substring(0, 2) + "-" + token.Substring(2, 2) + "-" + token.Substring(4, 7) + ":" + token.Substring(11, 2);
 
-                        if (!DateTime.TryParse(original, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out value))
+                        if (!DateTime.TryParseExact(original, "dd-MM-yyyy HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out value))
                         {
                             value = DateTime.Now;
                         }
