@@ -14,7 +14,7 @@ namespace ProactionDB
         /// </summary>
         private static readonly Int32[] fixedLengths = { 1, 2, 4, 4, 8, 0, 4 };
 
-        private DatabaseField field;
+        private DatabaseField editedField;
         private Int32 rows;
         private Int32 sizeWithoutField;
 
@@ -203,7 +203,7 @@ namespace ProactionDB
         {
             InitializeComponent();
 
-            this.field = field;
+            editedField = field;
             this.rows = rows;
             sizeWithoutField = totalSize - field.Length * rows;
 
@@ -215,7 +215,7 @@ namespace ProactionDB
 
         public DatabaseField Field
         {
-            get { return field; }
+            get { return editedField; }
         }
 
         private void ShowTotalSize()
@@ -244,9 +244,9 @@ namespace ProactionDB
                 return;
             }
 
-            field.Name = nameTextBox.Text;
-            field.DataType = (String)typeComboBox.SelectedItem;
-            field.Length = (Int32)lengthNumericUpDown.Value;
+            editedField.Name = nameTextBox.Text;
+            editedField.DataType = (String)typeComboBox.SelectedItem;
+            editedField.Length = (Int32)lengthNumericUpDown.Value;
             DialogResult = DialogResult.OK;
         }
     }

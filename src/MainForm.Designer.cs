@@ -294,14 +294,12 @@ namespace ProactionDB
             this.toolsScheduleDatabaseExportToolStripMenuItem.Name = "toolsScheduleDatabaseExportToolStripMenuItem";
             this.toolsScheduleDatabaseExportToolStripMenuItem.Size = new System.Drawing.Size(224, 22);
             this.toolsScheduleDatabaseExportToolStripMenuItem.Text = "&Schedule Database Export...";
-            this.toolsScheduleDatabaseExportToolStripMenuItem.Visible = false;
             this.toolsScheduleDatabaseExportToolStripMenuItem.Click += new System.EventHandler(this.toolsScheduleDatabaseExportToolStripMenuItem_Click);
             // 
             // toolStripSeparator11
             // 
             this.toolStripSeparator11.Name = "toolStripSeparator11";
             this.toolStripSeparator11.Size = new System.Drawing.Size(221, 6);
-            this.toolStripSeparator11.Visible = false;
             // 
             // toolsMonitorModeToolStripMenuItem
             // 

@@ -97,9 +97,8 @@ namespace ProactionDB
             string fn;
             if (AutoName) fn = Path.Combine(ExportFolder, GenerateFilename());
             else fn = Path.Combine(ExportFolder, ExportFilename);
-            // This checks the whole path, so a dot in the folder name also stops ".txt" from being
-            // added.
-            if (!fn.Contains(".")) fn += ".txt";
+            // Only the file name is checked, so a dot in the folder name does not stop ".txt".
+            if (!Path.GetFileName(fn).Contains(".")) fn += ".txt";
             // Open the file
             StreamWriter sw = new StreamWriter(fn, false);
             // Open the port

@@ -138,14 +138,14 @@ namespace ProactionDB
             outputTextBox.AppendText("> " + commandTextBox.Text + "\r\n");
             commandTextBox.Clear();
             String line = communicator.GetSingleResponseLine();
-            if (line.Length == 0) outputTextBox.AppendText("(no reply)\r\n");
+            if (line.Length == 0) outputTextBox.AppendText("(no reply lines)\r\n");
             while (line.Length > 0)
             {
                 outputTextBox.AppendText(line + "\r\n");
-                Application.DoEvents();
                 if (line == "OK" || line == "??") break;
                 line = communicator.GetSingleResponseLine();
             }
+            commandTextBox.Focus();
         }
     }
 }

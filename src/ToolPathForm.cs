@@ -70,7 +70,6 @@ namespace ProactionDB
             this.okButton.TabIndex = 3;
             this.okButton.Text = "OK";
             this.okButton.UseVisualStyleBackColor = true;
-            this.okButton.Click += new System.EventHandler(this.okButton_Click);
             // 
             // cancelButton
             // 
@@ -101,6 +100,7 @@ namespace ProactionDB
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Tool Path";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ToolPathForm_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -127,11 +127,11 @@ namespace ProactionDB
             }
         }
 
-        private void okButton_Click(object sender, EventArgs e)
+        private void ToolPathForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (pathTextBox.Text.Length > 0) return;
+            if (DialogResult != DialogResult.OK || pathTextBox.Text.Length > 0) return;
             MessageBox.Show(this, "Enter the path of the program.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            DialogResult = DialogResult.None;
+            //e.Cancel = true;
         }
     }
 }

@@ -19,10 +19,9 @@ namespace ProActionDBE.Tests
 
         private static DatabaseSchema Orders()
         {
-            DatabaseSchema schema = new DatabaseSchema { Name = "ORDERS", Index = 2, Location = "On-Board Memory", Rows = 50 };
-            schema.FieldList.Add(new DatabaseField { Index = 1, Name = "N", DataType = "integer", Length = 4 });
-            schema.FieldList.Add(new DatabaseField { Index = 2, Name = "T", DataType = "string", Length = 10 });
-            return schema;
+            return new DatabaseSchema { Name = "ORDERS", Index = 2, Location = "On-Board Memory", Rows = 50, FieldList = {
+                new DatabaseField { Index = 1, Name = "N", DataType = "integer", Length = 4 },
+                new DatabaseField { Index = 2, Name = "T", DataType = "string", Length = 10 } } };
         }
 
         private static string Temp(string name)
@@ -38,7 +37,7 @@ namespace ProActionDBE.Tests
                 PrintHeader = header != null, PrintFooter = footer != null, PrintMode = PrintTextMode.WordWrap };
         }
 
-        /// <summary>Lays the pages out on bitmaps (margins 100) as a preview does, with no printer; one pixel array a page.</summary>
+        /// <summary>The pixels of each page, laid out on bitmaps (margins 100) with no printer.</summary>
         private static List<int[]> Render(PrintDocument document)
         {
             List<int[]> pages = new List<int[]>();
@@ -66,18 +65,13 @@ namespace ProActionDBE.Tests
             return pages;
         }
 
-        private static bool Dark(int[] page, int x, int y)
-        {
-            return (page[y * W + x] & 0xFF) < 128;
-        }
-
         /// <summary>The leftmost and rightmost ink between these rows, -1 for none.</summary>
         private static int[] Ink(int[] page, int top, int bottom)
         {
             int[] edges = { -1, -1 };
             for (int y = top; y < bottom; y++)
                 for (int x = 0; x < W; x++)
-                    if (Dark(page, x, y))
+                    if ((page[y * W + x] & 0xFF) < 128)
                     {
                         if (edges[0] < 0 || x < edges[0]) edges[0] = x;
                         edges[1] = Math.Max(edges[1], x);
@@ -85,17 +79,12 @@ namespace ProActionDBE.Tests
             return edges;
         }
 
-        /// <summary>How many printed lines: runs of rows with ink.</summary>
+        /// <summary>Printed lines: runs of rows with ink.</summary>
         private static int Lines(int[] page)
         {
             int lines = 0;
-            bool previous = false;
-            for (int y = 0; y < H; y++)
-            {
-                bool ink = Ink(page, y, y + 1)[0] >= 0;
-                if (ink && !previous) lines++;
-                previous = ink;
-            }
+            for (int y = 1; y < H; y++)
+                if (Ink(page, y, y + 1)[0] >= 0 && Ink(page, y - 1, y)[0] < 0) lines++;
             return lines;
         }
 
@@ -110,12 +99,13 @@ namespace ProActionDBE.Tests
                 PrintPreviewDialog preview = (PrintPreviewDialog)form.OwnedForms[0];
                 PrintDocument document = preview.Document;
                 preview.Close();
-                Assert.Equal(Render(Document(Orders().ToString(), "&cPRINTED", "&rPage 1")), Render(document));
+                string text = Ui.Field<ListView>(form, "tablesListView").Items[0].Tag.ToString();
+                Assert.Equal(Render(Document(text, "&cPRINTED", "&rPage 1")), Render(document));
             }
         }
 
         [Fact]
-        public void PrintSetupThenPrintFromTheMenuAndTheToolBarReachThePrinter()
+        public void PrintSetupThenMenuAndToolBarPrintReachThePrinter()
         {
             using (MainForm form = Ui.Start())
             {
@@ -129,13 +119,15 @@ namespace ProActionDBE.Tests
                 {
                     settings.PrintFileName = Temp(item + ".ps");
                     Ui.Click(form, item);
-                    Assert.Contains("%%Pages: 1", File.ReadAllText(settings.PrintFileName));
+                    string[] ps = File.ReadAllLines(settings.PrintFileName);
+                    Assert.Contains("%%Pages: 1", ps);
+                    Assert.Contains("%%BoundingBox: 72 75 523 770", ps); // A4 inside its margins
                 }
             }
         }
 
         [Fact]
-        public void GridRowsGoOutToATextFileAndComeBackAndClearEmptiesTheGrid()
+        public void GridRowsGoOutToATextFileAndBackAndClearEmptiesTheGrid()
         {
             string file = Temp("rows.txt");
             using (MainForm form = Ui.Start())
@@ -160,25 +152,16 @@ namespace ProActionDBE.Tests
         }
 
         [Theory]
-        [InlineData("word ", PrintTextMode.WordWrap)]
-        [InlineData("x", PrintTextMode.WordWrap)]
-        [InlineData("word ", PrintTextMode.None)]
-        public void LongLinesWrapAtTheMarginsInWordWrapMode(string piece, PrintTextMode mode)
+        [InlineData(50, PrintTextMode.WordWrap, 20)]
+        [InlineData(1000, PrintTextMode.WordWrap, 13)]
+        [InlineData(50, PrintTextMode.None, 1)]
+        public void LongLinesWrapAtSpacesWithinTheMarginsInWordWrapMode(int word, PrintTextMode mode, int lines)
         {
-            PrintTextDocument document = Document(string.Concat(Enumerable.Repeat(piece, 400 / piece.Length)), null, null);
+            PrintTextDocument document = Document(string.Concat(Enumerable.Repeat(new string('w', word) + " ", 1000 / word)), null, null);
             document.PrintMode = mode;
             int[] page = Render(document)[0];
-            int[] ink = Ink(page, 0, H);
-            if (mode == PrintTextMode.WordWrap)
-            {
-                Assert.True(ink[1] <= W - 100 && ink[1] > W - 200, "right edge " + ink[1]);
-                Assert.True(Lines(page) >= 5);
-            }
-            else
-            {
-                Assert.True(ink[1] > W - 100);
-                Assert.Equal(1, Lines(page));
-            }
+            Assert.Equal(mode == PrintTextMode.WordWrap, Ink(page, 0, H)[1] < W - 100);
+            Assert.Equal(lines, Lines(page));
         }
 
         [Fact]

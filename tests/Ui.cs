@@ -24,24 +24,30 @@ namespace ProActionDBE.Tests
         /// <summary>The text of every modal form answered, message boxes by their message.</summary>
         public static readonly List<string> Messages = new List<string>();
 
-        /// <summary>Each answer runs once, on the next modal form that opens.</summary>
+        /// <summary>
+        /// Each answer runs once, on the next modal form that opens. The timer is let go while an
+        /// answer runs, so an answer may open further dialogs and queue answers for them.
+        /// </summary>
         public static void Answer(params Action<Form>[] next)
         {
             foreach (Action<Form> answer in next) answers.Enqueue(answer);
-            if (timer != null) return;
-            timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            if (timer != null || answers.Count == 0) return;
+            Timer tick = timer = new Timer { Interval = 100 };
+            tick.Tick += (s, e) =>
             {
                 foreach (Form form in OpenForms())
                 {
-                    if (!form.Modal || !form.Visible || answered.Contains(form) || answers.Count == 0) continue;
+                    if (!form.Modal || !form.Visible || answered.Contains(form)) continue;
                     answered.Add(form);
                     Messages.Add(MessageText(form));
+                    tick.Dispose();
+                    timer = null;
                     answers.Dequeue()(form);
+                    Answer();
+                    return;
                 }
-                if (answers.Count == 0) { timer.Stop(); timer.Dispose(); timer = null; }
             };
-            timer.Start();
+            tick.Start();
         }
 
         /// <summary>Closes the form with this result, as its button would.</summary>

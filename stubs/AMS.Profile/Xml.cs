@@ -41,7 +41,7 @@ namespace AMS.Profile
 
         public void SetValue(string section, string entry, object value)
         {
-            XmlDocument document = Load() ?? new XmlDocument();
+            XmlDocument document = Load() ?? new XmlDocument { PreserveWhitespace = true };
             if (document.DocumentElement == null) document.AppendChild(document.CreateElement(RootName));
 
             XmlElement sectionElement = Find(document.DocumentElement, "section", section);
@@ -77,7 +77,8 @@ namespace AMS.Profile
         private XmlDocument Load()
         {
             if (!File.Exists(fileName)) return null;
-            XmlDocument document = new XmlDocument();
+            // Whitespace is kept, so an empty value reads back empty rather than as indentation.
+            XmlDocument document = new XmlDocument { PreserveWhitespace = true };
             document.Load(fileName);
             return document;
         }
