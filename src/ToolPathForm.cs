@@ -131,7 +131,7 @@ namespace ProactionDB
         {
             if (DialogResult != DialogResult.OK || pathTextBox.Text.Length > 0) return;
             MessageBox.Show(this, "Enter the path of the program.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            //e.Cancel = true;
+            e.Cancel = true;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace ProActionDBE.Tests
                 PrintHeader = header != null, PrintFooter = footer != null, PrintMode = PrintTextMode.WordWrap };
         }
 
-        /// <summary>The pixels of each page, laid out on bitmaps (margins 100) with no printer.</summary>
+        /// <summary>Each page's pixels, laid out on a bitmap with no printer.</summary>
         private static List<int[]> Render(PrintDocument document)
         {
             List<int[]> pages = new List<int[]>();
@@ -65,7 +65,7 @@ namespace ProActionDBE.Tests
             return pages;
         }
 
-        /// <summary>The leftmost and rightmost ink between these rows, -1 for none.</summary>
+        /// <summary>Leftmost and rightmost ink in these rows, -1 for none.</summary>
         private static int[] Ink(int[] page, int top, int bottom)
         {
             int[] edges = { -1, -1 };
@@ -121,7 +121,7 @@ namespace ProActionDBE.Tests
                     Ui.Click(form, item);
                     string[] ps = File.ReadAllLines(settings.PrintFileName);
                     Assert.Contains("%%Pages: 1", ps);
-                    Assert.Contains("%%BoundingBox: 72 75 523 770", ps); // A4 inside its margins
+                    Assert.Contains("%%BoundingBox: 72 75 523 770", ps); // A4, inch margins
                 }
             }
         }
