@@ -81,19 +81,6 @@ namespace ProactionDB
             this.commands = commands;
         }
 
-        /// <summary>
-        /// A communicator for the saved settings: mode 0 is serial, any other value TCP/IP.
-        /// </summary>
-        internal static Communicator CreateCommunicator()
-        {
-            Settings settings = SettingsTools.LoadFromFile();
-            if (settings.Mode == ConnectionType.COM)
-            {
-                return new Communicator(new SerialCommunication(settings.SerialPort, settings.BaudRate, settings.Parity, settings.DataBits, settings.StopBits));
-            }
-            return new Communicator(new TCPIPCommunication(settings.TCPIPAddress, settings.TCPIPPort));
-        }
-
         private void DownloadForm_Shown(object sender, EventArgs e)
         {
             Application.DoEvents();
@@ -116,7 +103,7 @@ namespace ProactionDB
         private String Download()
         {
             String[] lines = commands.Split(new Char[] { '\r' }, StringSplitOptions.RemoveEmptyEntries);
-            Communicator communicator = CreateCommunicator();
+            Communicator communicator = MainForm.CreateCommunicator();
             if (!communicator.Open()) return "Could not connect to the indicator.";
 
             downloadProgressBar.Maximum = lines.Length;

@@ -1336,7 +1336,7 @@ namespace ProactionDB
         /// Settings are read on every call, so changes made in Options apply to the next transfer
         /// without a restart. Mode 0 selects serial, and any other value selects TCP/IP.
         /// </summary>
-        private static Communicator CreateCommunicator()
+        internal static Communicator CreateCommunicator()
         {
             Communicator communicator;
             Settings settings = SettingsTools.LoadFromFile();

@@ -63,13 +63,13 @@ namespace ProactionDB
             // 
             // okButton
             // 
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Location = new System.Drawing.Point(267, 70);
             this.okButton.Name = "okButton";
             this.okButton.Size = new System.Drawing.Size(75, 23);
             this.okButton.TabIndex = 3;
             this.okButton.Text = "OK";
             this.okButton.UseVisualStyleBackColor = true;
+            this.okButton.Click += new System.EventHandler(this.okButton_Click);
             // 
             // cancelButton
             // 
@@ -100,7 +100,6 @@ namespace ProactionDB
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Tool Path";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ToolPathForm_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -127,11 +126,15 @@ namespace ProactionDB
             }
         }
 
-        private void ToolPathForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void okButton_Click(object sender, EventArgs e)
         {
-            if (DialogResult != DialogResult.OK || pathTextBox.Text.Length > 0) return;
-            MessageBox.Show(this, "Enter the path of the program.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            e.Cancel = true;
+            if (pathTextBox.Text.Length == 0)
+            {
+                MessageBox.Show(this, "Enter the path of the program.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            DialogResult = DialogResult.OK;
         }
     }
 }

@@ -89,8 +89,8 @@ namespace ProactionDB
 
         private Boolean Upload()
         {
-            List<String> tables = DownloadForm.CreateCommunicator().UploadDatabases().FindAll(line => line.Contains("|") && !line.Contains("??"));
-            Communicator communicator = DownloadForm.CreateCommunicator();
+            List<String> tables = MainForm.CreateCommunicator().UploadDatabases().FindAll(line => line.Contains("|") && !line.Contains("??"));
+            Communicator communicator = MainForm.CreateCommunicator();
             if (tables.Count == 0 || !communicator.Open()) return false;
 
             // Tables are listed slot by slot in index order, so each one's index is its 1-based

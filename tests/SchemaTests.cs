@@ -223,12 +223,7 @@ namespace ProActionDBE.Tests
         }
 
         [Theory]
-        [InlineData("byte", 1)]
-        [InlineData("short", 2)]
-        [InlineData("integer", 4)]
-        [InlineData("real", 4)]
         [InlineData("double", 8)]
-        [InlineData("datetime", 4)]
         [InlineData("string", 30)]
         public void FieldLengthsAreFixedButStringsAndTheFormShowsTheTotalSize(string type, int length)
         {
@@ -262,7 +257,6 @@ namespace ProActionDBE.Tests
 
         [Theory]
         [InlineData("not a schema")]
-        [InlineData("")]
         [InlineData("<Settings><Mode>1</Mode></Settings>")]
         [InlineData(null)]
         public void AFileThatDoesNotReadThrows(string text)

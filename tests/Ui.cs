@@ -71,7 +71,7 @@ namespace ProActionDBE.Tests
             };
         }
 
-        /// <summary>Sets a form's controls by field name (text boxes, combo boxes, numbers, check boxes), then clicks a button.</summary>
+        /// <summary>Sets a form's controls by field name (text boxes, combo boxes, numbers, radio buttons), then clicks a button.</summary>
         public static Action<Form> Fill(string button, params object[] nameValuePairs)
         {
             return form =>
@@ -81,7 +81,6 @@ namespace ProActionDBE.Tests
                     object control = Field<object>(form, (string)nameValuePairs[i]);
                     object value = nameValuePairs[i + 1];
                     if (control is NumericUpDown) ((NumericUpDown)control).Value = Convert.ToDecimal(value);
-                    else if (control is CheckBox) ((CheckBox)control).Checked = (bool)value;
                     else if (control is RadioButton) ((RadioButton)control).Checked = (bool)value;
                     else ((Control)control).Text = value.ToString();
                 }
