@@ -355,7 +355,7 @@ namespace ProactionDB
                     item.Text = databaseSchema.Index.ToString();
                     item.SubItems[1].Text = databaseSchema.Name;
                     item.SubItems[2].Text = databaseSchema.Rows.ToString();
-                    item.SubItems[3].Text = CalculateDatabaseSize(databaseSchema).ToString();
+                    UpdateDatabaseSize(item, databaseSchema);
                     item.SubItems[4].Text = databaseSchema.Location;
 
                     item.Tag = databaseSchema;
@@ -828,6 +828,9 @@ namespace ProactionDB
             // Schemas read from the indicator replace the open file, so the user is prompted to
             // save first.
             fileCloseToolStripMenuItem.PerformClick();
+
+            // Check to see if the action was cancelled
+            if (fileIsDirty || (fileName != "")) return;
 
             using (UploadForm uploadForm = new UploadForm())
             {

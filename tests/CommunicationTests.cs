@@ -81,8 +81,16 @@ namespace ProActionDBE.Tests
                 Assert.Equal("The database schema was successfully downloaded!", LastMessage());
                 Assert.Equal(new[] { "0|TRUCK", "0|ORDERS", "1|CARDS" }, indicator.Connect().UploadDatabases());
 
-                Ui.Click(form, "communicationsUploadDatabaseSchemaFromIndicatorToolStripMenuItem");
                 ListView tables = Ui.Field<ListView>(form, "tablesListView");
+                tables.Items[2].Selected = true;
+                Ui.Answer(Ui.Press(DialogResult.Yes), Ui.Press(DialogResult.Cancel));
+                Ui.Click(form, "tableDeleteButton");
+                Ui.Click(form, "communicationsUploadDatabaseSchemaFromIndicatorToolStripMenuItem");
+                Assert.Equal("Save the changes?", LastMessage());
+                Assert.Equal(2, tables.Items.Count);
+
+                Ui.Answer(Ui.Press(DialogResult.No));
+                Ui.Click(form, "communicationsUploadDatabaseSchemaFromIndicatorToolStripMenuItem");
                 Assert.Equal(3, tables.Items.Count);
                 Assert.Equal("ID", ((DatabaseSchema)tables.Items[0].Tag).FieldList[0].Name);
                 Assert.Equal(Orders().GetSerialCommand(), ((DatabaseSchema)tables.Items[1].Tag).GetSerialCommand());

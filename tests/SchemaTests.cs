@@ -157,6 +157,7 @@ namespace ProActionDBE.Tests
                 Assert.Equal("The maximum number of tables is 8.", LastMessage());
                 Assert.Equal(8, List(form, "tables").Items.Count);
                 Ui.Click(form, "saveToolStripButton");
+                Assert.Equal(240, new DatabaseFile().ReadFile(Path.Combine(Path.GetTempPath(), "SchemaTables.DBE"))[1].Size);
             }
         }
 
