@@ -84,6 +84,13 @@ namespace ProactionDB
                 {
                     if (fileName.Length == 0) fileSaveAsToolStripMenuItem.PerformClick();
                     else fileSaveToolStripMenuItem.PerformClick();
+
+                    // A cancelled or failed save leaves the file dirty and keeps the form open.
+                    if (fileIsDirty)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                 }
             }
 
@@ -682,6 +689,9 @@ namespace ProactionDB
                 {
                     if (fileName.Length == 0) fileSaveAsToolStripMenuItem.PerformClick();
                     else fileSaveToolStripMenuItem.PerformClick();
+
+                    // A cancelled or failed save leaves the file dirty and open.
+                    if (fileIsDirty) return;
                 }
             }
 
@@ -1256,13 +1266,14 @@ namespace ProactionDB
             // Reading stops at an empty line or at a line containing "??".
             while ((downloadedData.Length > 0) && !downloadedData.Contains("??"))
             {
-                // Token j is read as field j. A line with more tokens than the schema has fields
-                // makes schema.FieldList[j] throw.
+                // Token j is read as field j. Tokens beyond the schema's fields are left as they
+                // are.
                 String[] fields = downloadedData.Split('|');
                 Int32 j = 0;
                 
                 foreach (String token in fields)
                 {
+                    if (j >= schema.FieldList.Count) break;
                     if ((schema.FieldList[j].DataType == "real") || (schema.FieldList[j].DataType == "double"))
                     {
                         Single value;
@@ -1303,9 +1314,8 @@ namespace ProactionDB
                         DateTime value;
                         String converted;
                         // Rearranges the "ddMMyyyy HHmm" text into "dd-MM-yyyy HH:mm" by position.
-                        // A token shorter than 13 characters makes Substring throw
-                        // ArgumentOutOfRangeException.
-                        String original = token.Substring(0, 2) + "-" + token.Substring(2, 2) + "-" + token.Substring(4, 7) + ":" + token.Substring(11, 2);
+                        // A token shorter than 13 characters does not parse.
+                        String original = token.Length < 13 ? token : token.Substring(0, 2) + "-" + token.Substring(2, 2) + "-" + token.Substring(4, 7) + ":" + token.Substring(11, 2);
 
                         if (!DateTime.TryParseExact(original, "dd-MM-yyyy HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out value))
                         {

@@ -121,6 +121,7 @@ namespace ProactionDB
                     sw.WriteLine("Could not get column names.");
                     sw.Close();
                     sw.Dispose();
+                    pc.Close();
                     return false;
                 }
                 sw.WriteLine(output);
@@ -132,9 +133,10 @@ namespace ProactionDB
             sw.Close();
             sw.Dispose();
             // Clear the table
-            if (ClearTable)
+            if (ClearTable && output.Length > 0)
             {
-                // The table is cleared only after the export file has been written and closed.
+                // The table is cleared only after its records have been written to the export
+                // file and the file closed.
                 pc.ClearTableData(Slot, TableIndex);
             }
             // Close the port

@@ -115,6 +115,7 @@ namespace ProactionDB
             this.clearTableCheckBox.TabIndex = 2;
             this.clearTableCheckBox.Text = "Clear the database after download";
             this.clearTableCheckBox.UseVisualStyleBackColor = true;
+            this.clearTableCheckBox.CheckedChanged += new System.EventHandler(this.setting_Changed);
             // 
             // exportFolderLabel
             // 
@@ -131,6 +132,7 @@ namespace ProactionDB
             this.exportFolderTextBox.Name = "exportFolderTextBox";
             this.exportFolderTextBox.Size = new System.Drawing.Size(249, 20);
             this.exportFolderTextBox.TabIndex = 4;
+            this.exportFolderTextBox.TextChanged += new System.EventHandler(this.setting_Changed);
             // 
             // exportFolderButton
             // 
@@ -157,6 +159,7 @@ namespace ProactionDB
             this.exportFilenameTextBox.Name = "exportFilenameTextBox";
             this.exportFilenameTextBox.Size = new System.Drawing.Size(249, 20);
             this.exportFilenameTextBox.TabIndex = 7;
+            this.exportFilenameTextBox.TextChanged += new System.EventHandler(this.setting_Changed);
             // 
             // autonameCheckBox
             // 
@@ -178,6 +181,7 @@ namespace ProactionDB
             this.includeHeaderCheckBox.TabIndex = 9;
             this.includeHeaderCheckBox.Text = "Include Header in file";
             this.includeHeaderCheckBox.UseVisualStyleBackColor = true;
+            this.includeHeaderCheckBox.CheckedChanged += new System.EventHandler(this.setting_Changed);
             // 
             // scheduleMenuStrip
             // 
@@ -380,6 +384,7 @@ namespace ProactionDB
 		/// </summary>
 		private void tableCheckedListBox_ItemCheck(object sender, ItemCheckEventArgs e)
 		{
+			isDirty = true;
 			if ( e.CurrentValue == 0)
 			{
 				for ( int index = 0; index < tableCheckedListBox.Items.Count; index++ )
@@ -399,8 +404,16 @@ namespace ProactionDB
                 }
 			}
 		}
+		/// <summary>
+		/// Any edit of the settings leaves them unsaved until the next Save, Open or Close.
+		/// </summary>
+		private void setting_Changed(object sender, EventArgs e)
+		{
+			isDirty = true;
+		}
 		private void autonameCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
+			isDirty = true;
 			if ( autonameCheckBox.Checked )
 			{
 				exportFilenameTextBox.Text = String.Empty;
@@ -412,10 +425,16 @@ namespace ProactionDB
 			}
 		}
 		/// <summary>
-		/// Expects a checked database, because CheckedIndices[0] throws when the list has none.
+		/// Returns false, after a message, when no database is checked.
 		/// </summary>
-		private void SaveScheduleFile()
+		private bool SaveScheduleFile()
 		{
+			if ( tableCheckedListBox.CheckedIndices.Count == 0 )
+			{
+				MessageBox.Show(this,"Please select a database to export from.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return false;
+			}
+
 			ScheduleFile scheduleFile = new ScheduleFile();
 			scheduleFile.ListIndex = this.tableCheckedListBox.CheckedIndices[0];
 			scheduleFile.Slot = GetCardNumber();
@@ -426,15 +445,19 @@ namespace ProactionDB
 			scheduleFile.AutoName = autonameCheckBox.Checked;
 			scheduleFile.IncludeHeaders = includeHeaderCheckBox.Checked;
 			scheduleFile.Save(filename);
+			return true;
 		}
 		private void OpenScheduleFile()
 		{
 			ScheduleFile scheduleFile = new ScheduleFile();
 			scheduleFile.Read(filename);
-			// The saved index must still be within the current list. Checking it raises ItemCheck,
+			// A saved index outside the current list checks nothing. Checking it raises ItemCheck,
 			// which clears any earlier choice.
-			tableCheckedListBox.SetItemCheckState(scheduleFile.ListIndex, CheckState.Checked);
-			tableCheckedListBox.SelectedIndex = scheduleFile.ListIndex;
+			if ( scheduleFile.ListIndex >= 0 && scheduleFile.ListIndex < tableCheckedListBox.Items.Count )
+			{
+				tableCheckedListBox.SetItemCheckState(scheduleFile.ListIndex, CheckState.Checked);
+				tableCheckedListBox.SelectedIndex = scheduleFile.ListIndex;
+			}
 			clearTableCheckBox.Checked = scheduleFile.ClearTable;
 			exportFolderTextBox.Text = scheduleFile.ExportFolder;
 			exportFilenameTextBox.Text = scheduleFile.ExportFilename;
@@ -511,6 +534,7 @@ namespace ProactionDB
 				{
 					filename = fd.FileName;
 					OpenScheduleFile();
+					isDirty = false;
 				}
 			}
 		}
@@ -534,13 +558,13 @@ namespace ProactionDB
 		{
 			if ( filename.Length > 0 )
 			{
-				SaveScheduleFile();
-				isDirty = false;
+				if ( SaveScheduleFile() )
+					isDirty = false;
 			}
 			else
 			{
+				// Save As clears isDirty only when it saves.
 				saveAsToolStripMenuItem.PerformClick();
-				isDirty = false;
 			}
 		}
 		private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -553,8 +577,8 @@ namespace ProactionDB
 				if ( fd.ShowDialog() == DialogResult.OK )
 				{
 					filename = fd.FileName;
-					SaveScheduleFile();
-					isDirty = false;
+					if ( SaveScheduleFile() )
+						isDirty = false;
 				}
 			}
 		}

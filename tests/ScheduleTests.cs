@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using ProAction;
 using ProactionDB;
@@ -44,6 +48,58 @@ namespace ProActionDBE.Tests
             return records;
         }
 
+        /// <summary>
+        /// Runs the schedule against a one-connection indicator on loopback that gives these
+        /// replies (command, reply, ...) and "OK" to the rest. Returns the commands it got, then
+        /// "closed" if the program hung up within a second.
+        /// </summary>
+        private static List<string> RunAgainst(ScheduleFile schedule, params string[] replies)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            IndicatorHelper.PointSettingsAt(((IPEndPoint)listener.LocalEndpoint).Port);
+            List<string> commands = new List<string>();
+            Thread thread = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    string command = "";
+                    int c;
+                    while ((c = stream.ReadByte()) >= 0)
+                    {
+                        if (c != '\r')
+                        {
+                            command += (char)c;
+                            continue;
+                        }
+                        lock (commands) commands.Add(command);
+                        int i = Array.IndexOf(replies, command);
+                        byte[] reply = System.Text.Encoding.ASCII.GetBytes((i >= 0 ? replies[i + 1] : "OK") + "\r\n");
+                        stream.Write(reply, 0, reply.Length);
+                        command = "";
+                    }
+                    lock (commands) commands.Add("closed");
+                }
+            }) { IsBackground = true };
+            thread.Start();
+            schedule.Run();
+            thread.Join(1000);
+            listener.Stop();
+            lock (commands) return new List<string>(commands);
+        }
+
+        [Fact]
+        public void AFailedFetchClosesThePortAndLeavesTheTableAsItWas()
+        {
+            ScheduleFile schedule = new ScheduleFile { Slot = 0, TableIndex = 2, ExportFolder = folder, ExportFilename = "failed", IncludeHeaders = true };
+            Assert.Equal(new[] { "DB.SCHEMA.2#0", "closed" }, RunAgainst(schedule, "DB.SCHEMA.2#0", "??"));
+
+            schedule.IncludeHeaders = false;
+            schedule.ClearTable = true;
+            Assert.Equal(new[] { "DB.DATA.2#0", "closed" }, RunAgainst(schedule, "DB.DATA.2#0", "??"));
+        }
+
         [Fact]
         public void ScheduleFormListsTablesSavesOpensAndRunsNow()
         {
@@ -62,11 +118,15 @@ namespace ProActionDBE.Tests
                     Ui.Field<TextBox>(form, "exportFilenameTextBox").Text = "orders";
                     Ui.Field<CheckBox>(form, "includeHeaderCheckBox").Checked = true;
                     Ui.Field<CheckBox>(form, "clearTableCheckBox").Checked = true;
+                    Ui.Answer(Ui.Press(DialogResult.No));
+                    Ui.Click(form, "closeToolStripMenuItem");
+                    Assert.Equal("The file has not been saved.\r\nContinue?", Ui.Messages[Ui.Messages.Count - 1]);
+                    Assert.Equal("orders", Ui.Field<TextBox>(form, "exportFilenameTextBox").Text);
                     Ui.Answer(Ui.Pick(schedule));
                     Ui.Click(form, "saveAsToolStripMenuItem");
                     Ui.Click(form, "closeToolStripMenuItem");
                     tables.SetItemChecked(0, true);
-                    Ui.Answer(Ui.Pick(schedule));
+                    Ui.Answer(Ui.Press(DialogResult.Yes), Ui.Pick(schedule));
                     Ui.Click(form, "openToolStripMenuItem");
                     Assert.Equal(1, tables.CheckedIndices[0]);
                     Assert.Equal("orders", Ui.Field<TextBox>(form, "exportFilenameTextBox").Text);
@@ -95,11 +155,15 @@ namespace ProActionDBE.Tests
                     Assert.Equal("Slot 0\tDatabase #8", tables.Items[7]);
                     Ui.Answer(Ui.Press(DialogResult.OK), Ui.Press(DialogResult.OK));
                     Ui.Click(form, "toolsRunNowToolStripMenuItem");
+                    Assert.Equal("Please select a database to export from.", Ui.Messages[Ui.Messages.Count - 2]);
+                    Ui.Answer(Ui.Pick(Path.Combine(folder, "none.DBESchedule")), Ui.Press(DialogResult.OK));
+                    Ui.Click(form, "saveAsToolStripMenuItem");
                     form.Close();
                 });
                 Ui.Click(main, "toolsScheduleDatabaseExportToolStripMenuItem");
 
-                Assert.Equal("Please select a database to export from.", Ui.Messages[Ui.Messages.Count - 2]);
+                Assert.Equal("Please select a database to export from.", Ui.Messages[Ui.Messages.Count - 1]);
+                Assert.False(File.Exists(Path.Combine(folder, "none.DBESchedule")));
             }
         }
 

@@ -103,8 +103,9 @@ namespace ProActionDBE.Tests
         [Fact]
         public void SaveAsSaveCloseAndExitAskAndWriteTheFile()
         {
-            string copy = Path.Combine(Path.GetTempPath(), "SchemaCopy.DBE");
+            string copy = Path.Combine(Path.GetTempPath(), "SchemaCopy.DBE"), fresh = Path.Combine(Path.GetTempPath(), "SchemaNew.DBE");
             File.Delete(copy);
+            File.Delete(fresh);
             using (MainForm form = Start("SchemaSave"))
             {
                 AddTable(form, "A", OnBoard);
@@ -122,12 +123,19 @@ namespace ProActionDBE.Tests
                 Assert.Equal("ProAction DBE - [SchemaCopy]", form.Text);
                 Assert.Equal(4, new DatabaseFile().ReadFile(copy).Count);
 
+                Ui.Click(form, "fileCloseToolStripMenuItem");
                 AddTable(form, "C", OnBoard);
-                Ui.Answer(Ui.Press(DialogResult.Yes));
+                Ui.Answer(Ui.Press(DialogResult.Yes), Ui.Press(DialogResult.Cancel));
+                Ui.Click(form, "fileCloseToolStripMenuItem");
+                Assert.Equal("ProAction DBE*", form.Text);
+                Ui.Answer(Ui.Press(DialogResult.Yes), Ui.Press(DialogResult.Cancel));
                 Ui.Click(form, "fileExitToolStripMenuItem");
-                Assert.Equal("Save the changes?", LastMessage());
+                Assert.True(form.Visible);
+                Ui.Answer(Ui.Press(DialogResult.Yes), Ui.Pick(fresh));
+                Ui.Click(form, "fileExitToolStripMenuItem");
+                Assert.Equal("Save the changes?", Ui.Messages[Ui.Messages.Count - 2]);
                 Assert.False(form.Visible);
-                Assert.Equal("C", new DatabaseFile().ReadFile(copy)[4].Name);
+                Assert.Equal("C", new DatabaseFile().ReadFile(fresh)[0].Name);
             }
         }
 
