@@ -1266,14 +1266,13 @@ namespace ProactionDB
             // Reading stops at an empty line or at a line containing "??".
             while ((downloadedData.Length > 0) && !downloadedData.Contains("??"))
             {
-                // Token j is read as field j. Tokens beyond the schema's fields are left as they
-                // are.
+                // Token j is read as field j. Tokens beyond the schema's fields are dropped.
                 String[] fields = downloadedData.Split('|');
+                Array.Resize(ref fields, Math.Min(fields.Length, schema.FieldList.Count));
                 Int32 j = 0;
                 
                 foreach (String token in fields)
                 {
-                    if (j >= schema.FieldList.Count) break;
                     if ((schema.FieldList[j].DataType == "real") || (schema.FieldList[j].DataType == "double"))
                     {
                         Single value;
