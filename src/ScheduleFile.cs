@@ -99,8 +99,16 @@ namespace ProactionDB
             else fn = Path.Combine(ExportFolder, ExportFilename);
             // Only the file name is checked, so a dot in the folder name does not stop ".txt".
             if (!Path.GetFileName(fn).Contains(".")) fn += ".txt";
-            // Open the file
-            StreamWriter sw = new StreamWriter(fn, false);
+            // Open the file. A folder that does not exist fails the run.
+            StreamWriter sw;
+            try
+            {
+                sw = new StreamWriter(fn, false);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
             // Open the port
             if (!pc.Open())
             {

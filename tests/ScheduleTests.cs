@@ -186,6 +186,7 @@ namespace ProActionDBE.Tests
             Ui.Start("", Path.Combine(folder, "run.DBESchedule"));
             Assert.Equal(new[] { "Could not open the port." }, File.ReadAllLines(Path.Combine(folder, "unattended.txt")));
             Assert.Equal(answered, Ui.Messages.Count);
+            Assert.False(new ScheduleFile { ExportFolder = Path.Combine(folder, "missing"), ExportFilename = "x" }.Run());
         }
 
         [Fact]
