@@ -968,7 +968,7 @@ namespace ProactionDB
         {
             Settings settings = SettingsTools.LoadFromFile();
 
-            using (TerminalForm terminalForm = settings.Mode == 0 
+            using (TerminalForm terminalForm = settings.Mode == ConnectionType.COM 
                 ? new TerminalForm(settings.SerialPort, settings.BaudRate, settings.Parity, settings.DataBits, settings.StopBits) 
                 : new TerminalForm(settings.TCPIPAddress, settings.TCPIPPort))
             {
@@ -1353,7 +1353,7 @@ namespace ProactionDB
             Communicator communicator;
             Settings settings = SettingsTools.LoadFromFile();
 
-            if (settings.Mode == 0)
+            if (settings.Mode == ConnectionType.COM)
             {
                 communicator = new Communicator(
                 new SerialCommunication(

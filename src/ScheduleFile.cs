@@ -85,7 +85,7 @@ namespace ProactionDB
             Settings settings = SettingsTools.LoadFromFile();
             ProAction.Communicator pc;
             // Mode 0 means serial; any other value uses TCP/IP.
-            if (settings.Mode == 0)
+            if (settings.Mode == ProAction.ConnectionType.COM)
             {
                 pc = new ProAction.Communicator(new ProAction.SerialCommunication(settings.SerialPort, settings.BaudRate, settings.Parity, settings.DataBits, settings.StopBits));
             }

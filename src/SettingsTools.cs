@@ -49,7 +49,7 @@ namespace ProactionDB
             // Each key falls back to the given default when the file, section or entry is absent,
             // so the first run gets serial COM1 at 9600 baud, 8 data bits, no parity and 1 stop
             // bit.
-            settings.Mode = settingsFile.GetValue("Communication", "Mode", 0);
+            settings.Mode = settingsFile.GetValue("Communication", "Mode", ProAction.ConnectionType.COM);
             settings.SerialPort = settingsFile.GetValue("Communication", "SerialPort", "COM1");
             settings.BaudRate = settingsFile.GetValue("Communication", "BaudRate", 9600);
             settings.Parity = settingsFile.GetValue("Communication", "Parity", "None");

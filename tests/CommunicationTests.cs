@@ -53,7 +53,7 @@ namespace ProActionDBE.Tests
             using (MainForm form = Ui.Start())
             {
                 Settings settings = SettingsTools.LoadFromFile();
-                settings.Mode = 0;
+                settings.Mode = ConnectionType.COM;
                 settings.PCEEPath = "/opt/pcee";
                 SettingsTools.SaveToFile(settings);
 

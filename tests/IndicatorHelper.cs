@@ -29,7 +29,7 @@ namespace ProActionDBE.Tests
         public static void PointSettingsAt(int port)
         {
             Settings settings = SettingsTools.LoadFromFile();
-            settings.Mode = 1;
+            settings.Mode = ConnectionType.TCPIP;
             settings.TCPIPAddress = "127.0.0.1";
             settings.TCPIPPort = port;
             SettingsTools.SaveToFile(settings);
