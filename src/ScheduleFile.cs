@@ -83,15 +83,15 @@ namespace ProactionDB
         public bool Run()
         {
             Settings settings = SettingsTools.LoadFromFile();
-            ProAction.Communicator pc;
+            ProAction.Communicator communicator;
             // Mode 0 means serial; any other value uses TCP/IP.
             if (settings.Mode == ProAction.ConnectionType.COM)
             {
-                pc = new ProAction.Communicator(new ProAction.SerialCommunication(settings.SerialPort, settings.BaudRate, settings.Parity, settings.DataBits, settings.StopBits));
+                communicator = new ProAction.Communicator(new ProAction.SerialCommunication(settings.SerialPort, settings.BaudRate, settings.Parity, settings.DataBits, settings.StopBits));
             }
             else
             {
-                pc = new ProAction.Communicator(new ProAction.TCPIPCommunication(settings.TCPIPAddress, settings.TCPIPPort));
+                communicator = new ProAction.Communicator(new ProAction.TCPIPCommunication(settings.TCPIPAddress, settings.TCPIPPort));
             }
             // Build the filename
             string fn;
@@ -110,7 +110,7 @@ namespace ProactionDB
                 return false;
             }
             // Open the port
-            if (!pc.Open())
+            if (!communicator.Open())
             {
                 // Failures are written into the export file itself, since the schedule has no
                 // other place to report them.
@@ -123,19 +123,19 @@ namespace ProactionDB
             string output;
             if (IncludeHeaders)
             {
-                output = pc.UploadColumnNames(Slot, TableIndex);
+                output = communicator.UploadColumnNames(Slot, TableIndex);
                 if (output.Length == 0)
                 {
                     sw.WriteLine("Could not get column names.");
                     sw.Close();
                     sw.Dispose();
-                    pc.Close();
+                    communicator.Close();
                     return false;
                 }
                 sw.WriteLine(output);
             }
             // Get the records
-            output = pc.GetAllDatabaseData(Slot, TableIndex);
+            output = communicator.GetAllDatabaseData(Slot, TableIndex);
             if (output.Length == 0) sw.WriteLine("Could not get database data. The database may be empty.");
             sw.WriteLine(output);
             sw.Close();
@@ -145,10 +145,10 @@ namespace ProactionDB
             {
                 // The table is cleared only after its records have been written to the export
                 // file and the file closed.
-                pc.ClearTableData(Slot, TableIndex);
+                communicator.ClearTableData(Slot, TableIndex);
             }
             // Close the port
-            pc.Close();
+            communicator.Close();
             return true;
         }
     }

@@ -27,14 +27,14 @@ namespace ProactionDB
                 // Common application data is shared by all Windows users, so every account on the
                 // machine sees the same settings.
                 string commonAppDataFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-                string file = commonAppDataFolder + @"\Northwind Instruments\ProActionDBE";
+                string folder = commonAppDataFolder + @"\Northwind Instruments\ProActionDBE";
 
-                if (!System.IO.Directory.Exists(file))
+                if (!System.IO.Directory.Exists(folder))
                 {
-                    System.IO.Directory.CreateDirectory(file);
+                    System.IO.Directory.CreateDirectory(folder);
                 }
 
-                return System.IO.Path.Combine(file, "SettingsFile.xml");
+                return System.IO.Path.Combine(folder, "SettingsFile.xml");
             }
         }
 
