@@ -1258,8 +1258,6 @@ namespace ProactionDB
 
             int i = 0;
             communicator.SendCommand(command);
-            // Another existing comment says the echo is skipped, but the code skips the first line
-            // only if it contains the command text.
             String downloadedData = communicator.GetSingleResponseLine(); // skip the command that is echoed by the indicator
             if (downloadedData.Contains(command)) downloadedData = communicator.GetSingleResponseLine();
 
@@ -1314,9 +1312,9 @@ namespace ProactionDB
                         String converted;
                         // Rearranges the "ddMMyyyy HHmm" text into "dd-MM-yyyy HH:mm" by position.
                         // A token shorter than 13 characters does not parse.
-                        String original = token.Length < 13 ? token : token.Substring(0, 2) + "-" + token.Substring(2, 2) + "-" + token.Substring(4, 7) + ":" + token.Substring(11, 2);
+                        String dateText = token.Length < 13 ? token : token.Substring(0, 2) + "-" + token.Substring(2, 2) + "-" + token.Substring(4, 7) + ":" + token.Substring(11, 2);
 
-                        if (!DateTime.TryParseExact(original, "dd-MM-yyyy HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out value))
+                        if (!DateTime.TryParseExact(dateText, "dd-MM-yyyy HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out value))
                         {
                             value = DateTime.Now;
                         }
@@ -1425,7 +1423,7 @@ namespace ProactionDB
                 }
 
                 String rowData = builder.ToString();
-                if (!Export.IsEmptyRow(rowData)) databaseRows.Add(builder.ToString());
+                if (!Export.IsEmptyRow(rowData)) databaseRows.Add(rowData);
             }
 
             return databaseRows;

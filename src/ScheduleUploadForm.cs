@@ -331,9 +331,7 @@ namespace ProactionDB
 		private void GetDatabases()
 		{
 			List<string> databases = new List<string>();
-			List<string> data = new List<string>();
-
-			data = comm.UploadDatabases();
+			List<string> data = comm.UploadDatabases();
 
 			foreach ( string line in data )
 			{
